@@ -23,11 +23,10 @@ public class ControladorFantasma : MonoBehaviour {
         if (!animandoAparicion)
             return;
 
-        // The last Lerp step lands just below t = 1, so alpha may stay slightly under full.
         if (tAnimacionAparicion < duracionAnimacion)
         {
-            renderer.material.color = Color.Lerp(new Color(1f, 1f, 1f, 0f), color, tAnimacionAparicion / duracionAnimacion);
             tAnimacionAparicion += Time.deltaTime;
+            renderer.material.color = Color.Lerp(new Color(1f, 1f, 1f, 0f), color, tAnimacionAparicion / duracionAnimacion);
             
         }
         

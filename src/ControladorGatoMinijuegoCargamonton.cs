@@ -22,8 +22,8 @@ public class ControladorGatoMinijuegoCargamonton : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-
-        
+        offset = 1.0f / numTiles;
+        renderer.material.mainTextureScale = new Vector2(offset, 1f);
     }
 
     // Update is called once per frame
@@ -40,8 +40,6 @@ public class ControladorGatoMinijuegoCargamonton : MonoBehaviour {
                 index = 1;
 
 
-            // offset is never assigned in this class, so it stays 0 and this always shows the
-            // texture's origin.
             renderer.material.mainTextureOffset = new Vector2(offset * index, 0);
 
 

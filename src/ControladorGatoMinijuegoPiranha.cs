@@ -34,6 +34,8 @@ public class ControladorGatoMinijuegoPiranha : MonoBehaviour {
     void Start()
     {
         renderer.material.mainTexture = texMovHorizontal;
+        offset = 1.0f / numTiles;
+        renderer.material.mainTextureScale = new Vector2(offset, 1f);
         if (GameObject.Find("ControladorJuego"))
         {
             controladorJuego = GameObject.Find("ControladorJuego").GetComponent<ControladorJuego>();
@@ -104,7 +106,6 @@ public class ControladorGatoMinijuegoPiranha : MonoBehaviour {
                 index = 1;
 
 
-            // offset is never assigned here, so it stays 0.
             renderer.material.mainTextureOffset = new Vector2(offset * index, 0);
 
 
