@@ -16,7 +16,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public string tag = "Untagged";
-        public bool activeSelf { get; private set; } = true;
+        internal bool active = true;
         public readonly Transform transform;
         internal readonly List<Component> components = new List<Component>();
 
@@ -39,7 +39,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
-        public void SetActive(bool value) => activeSelf = value;
+        public void SetActive(bool value) => active = value;
 
         public void SendMessage(string methodName, object value = null)
         {
@@ -129,7 +129,7 @@ namespace UnityEngine
         internal static readonly List<(MonoBehaviour behaviour, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
         internal static string pendingLevel;
 
-        public static List<GameObject> activeObjects => objects.Where(o => o.activeSelf).ToList();
+        public static List<GameObject> activeObjects => objects.Where(o => o.active).ToList();
 
         internal static List<T> Components<T>() where T : Component =>
             activeObjects.SelectMany(o => o.components.OfType<T>()).ToList();
@@ -184,8 +184,7 @@ namespace UnityEngine
         static void Send(string methodName)
         {
             foreach (var behaviour in Components<MonoBehaviour>().Where(b => b.started))
-                if (behaviour.gameObject.activeSelf)
-                    behaviour.Call(methodName);
+                behaviour.Call(methodName);
         }
     }
 
