@@ -65,7 +65,10 @@ public class ControladorGato : MonoBehaviour {
 
         // Input is ignored until ActivarControles runs, and again after a door has been touched.
         if (!listoParaUsar)
+        {
+            rigidbody2D.velocity = Vector2.zero;
             return;
+        }
 
         float deltaX=0f;
         float deltaY=0f;
@@ -101,6 +104,9 @@ public class ControladorGato : MonoBehaviour {
     {
        // Each trigger tag maps to one scene; clearing listoParaUsar stops further movement and
        // repeated triggers during the fade before loading.
+       if (!listoParaUsar)
+           return;
+
        if (col.tag == "Puerta")
        {
 
