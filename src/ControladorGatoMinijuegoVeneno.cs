@@ -42,8 +42,7 @@ public class ControladorGatoMinijuegoVeneno : MonoBehaviour {
         {
             Debug.Log("toque enemigo");
             // Reset to (0, -4.5, 0), discarding x and z.
-            Vector3 posicion = Vector3.up * -4.5f;
-            this.transform.position = posicion;
+            this.transform.position = Vector3.up * -4.5f;
            
         }
 
